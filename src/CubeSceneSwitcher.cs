@@ -1,0 +1,20 @@
+using UnityEngine;
+
+public class CubeSceneSwitcher : MonoBehaviour {
+
+    void Start () {
+        GameObject cube = GameObject.Find("Cube");
+        AudioSource audioPaunch = cube.GetComponent<AudioSource>();
+        audioPaunch.Play();
+    }
+    void Update () {
+	
+	}
+    void OnGUI()
+    {
+        if (GUI.Button(new Rect(220, 200, 200, 60), "switch scene0"))
+        {
+            Application.LoadLevel(0);
+        }
+    }
+}
