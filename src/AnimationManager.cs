@@ -53,7 +53,7 @@ public class AnimationManager : MonoBehaviour
         album = JsonMapper.ToObject<Album>(parameters);
 
         Application.targetFrameRate = album.fps;
-        Time.timeScale = album.time_scale;
+        Time.timeScale = (float)album.time_scale;
         loadTemple(album.templ_type);
 
         //call android
