@@ -52,14 +52,14 @@ public class RecordingTests
 		Scene.Fresh();
 		RecordController controller = Scene.Add<RecordController>("RecordController");
 		Scene.Add<Camera>("Main Camera").gameObject.AddComponent<CameraFbo>();
-		Scene.Run(2);
 		controller.StartRecording();
-		Scene.Run(3);
+		Scene.Run(1);
+		Assert.Equal(1, ScreenRecorder.frames);
 		controller.Pause();
 		Scene.Run(2);
 		controller.Resume();
 		Scene.Run(1);
-		Assert.Equal(4, ScreenRecorder.frames);
+		Assert.Equal(2, ScreenRecorder.frames);
 	}
 
 	[Fact]
