@@ -62,7 +62,7 @@ public static class Program
 		return template;
 	}
 
-	static void Frames(int count)
+	public static void Frames(int count)
 	{
 		for (int i = 0; i < count; i++)
 			PlayerLoop.RunFrame();

@@ -39,7 +39,7 @@ public class AlbumTests
 		File.WriteAllBytes(files[0], new byte[] { 1 });
 		File.WriteAllBytes(files[1], new byte[] { 2, 3 });
 		Play(false, null, files).GetComponent<PastePhotos>().PasteThePhotos();
-		Scene.Run(1);
+		Program.Frames(1);
 		Assert.Equal(new byte[] { 1 }, Shown("Photo01"));
 		Assert.Equal(new byte[] { 2, 3 }, Shown("Photo02"));
 	}
@@ -50,7 +50,7 @@ public class AlbumTests
 		Scene.Fresh();
 		GameObject template = Play(false, null, "/no/such/photo.png");
 		template.GetComponent<PastePhotos>().PasteThePhotos();
-		Scene.Run(1);
+		Program.Frames(1);
 		Assert.Null(Shown("Photo01"));
 		template.GetComponent<StopPlay>().stopPlay();
 		Assert.Equal(new[] { "onStartPlay", "onPlayFinish" }, AndroidInterface.calls);
@@ -81,10 +81,10 @@ public class AlbumTests
 	{
 		StringWriter log = Scene.Fresh();
 		GameObject template = Play(false, null, "a");
-		Scene.Run(4);
+		Program.Frames(4);
 		template.GetComponent<StopPlay>().stopPlay();
 		Assert.Contains("total frame count= 5", log.ToString());
-		Scene.Run(1);
+		Program.Frames(1);
 		Assert.Null(GameObject.Find(template.name));
 		Assert.Empty(GameObject.Find("UI Root").transform.Cast<Transform>());
 		Assert.Equal(new[] { "onStartPlay", "onPlayFinish" }, AndroidInterface.calls);
@@ -96,7 +96,7 @@ public class AlbumTests
 		Scene.Fresh();
 		GameObject template = Play(false, null, "a");
 		UnityPlayer.UnitySendMessage("UI Root", "OnlyDelTempl", "");
-		Scene.Run(1);
+		Program.Frames(1);
 		Assert.Null(GameObject.Find(template.name));
 		Assert.Equal(new[] { "onStartPlay" }, AndroidInterface.calls);
 	}

@@ -36,7 +36,7 @@ public class RecordingTests
 		StringWriter log = Scene.Fresh();
 		RecordController controller = Scene.Add<RecordController>("RecordController");
 		controller.gameObject.AddComponent<UITest>();
-		Scene.Run(1);
+		Program.Frames(1);
 		int shown = 0, hidden = 0;
 		controller.OnRecxUIShown += (sender, args) => shown++;
 		controller.OnRecxUIHidden += (sender, args) => hidden++;
@@ -53,12 +53,12 @@ public class RecordingTests
 		RecordController controller = Scene.Add<RecordController>("RecordController");
 		Scene.Add<Camera>("Main Camera").gameObject.AddComponent<CameraFbo>();
 		controller.StartRecording();
-		Scene.Run(1);
+		Program.Frames(1);
 		Assert.Equal(1, ScreenRecorder.frames);
 		controller.Pause();
-		Scene.Run(2);
+		Program.Frames(2);
 		controller.Resume();
-		Scene.Run(1);
+		Program.Frames(1);
 		Assert.Equal(2, ScreenRecorder.frames);
 	}
 
@@ -67,14 +67,14 @@ public class RecordingTests
 	{
 		Scene.Fresh();
 		Scene.Add<RecordController>("RecordController").gameObject.AddComponent<UITest>();
-		Scene.Run(1);
+		Program.Frames(1);
 		Assert.Equal(new[] { "stopped ...", "start" }, GUI.drawn.Select(d => d.text));
 		GUI.click = new Vector3(20, 130, 0);
-		Scene.Run(2);
+		Program.Frames(2);
 		Assert.True(ScreenRecorder.recording);
 		Assert.Equal(new[] { "recording ...", "stop" }, GUI.drawn.Select(d => d.text));
 		GUI.click = new Vector3(230, 130, 0);
-		Scene.Run(1);
+		Program.Frames(1);
 		Assert.False(ScreenRecorder.recording);
 	}
 
@@ -86,13 +86,13 @@ public class RecordingTests
 		recorder.AddComponent<RecordController>();
 		recorder.AddComponent<test_start_stop_rec>();
 		Assert.Equal(3, Application.targetFrameRate);
-		Scene.Run(9);
+		Program.Frames(9);
 		Assert.False(ScreenRecorder.recording);
-		Scene.Run(1);
+		Program.Frames(1);
 		Assert.True(ScreenRecorder.recording);
-		Scene.Run(89);
+		Program.Frames(89);
 		Assert.True(ScreenRecorder.recording);
-		Scene.Run(1);
+		Program.Frames(1);
 		Assert.False(ScreenRecorder.recording);
 	}
 }

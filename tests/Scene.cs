@@ -34,10 +34,4 @@ static class Scene
 		point.position = new Vector3(x, y, 0);
 		return point;
 	}
-
-	public static void Run(int frames)
-	{
-		for (int i = 0; i < frames; i++)
-			PlayerLoop.RunFrame();
-	}
 }

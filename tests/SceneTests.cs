@@ -10,14 +10,14 @@ public class SceneTests
 		Application.levels[0] = () => { Scene.Add<AudioSource>("Sphere"); Scene.Add<SphereSceneSwitcher>("Switcher"); };
 		Application.levels[1] = () => { Scene.Add<AudioSource>("Cube"); Scene.Add<CubeSceneSwitcher>("Switcher"); };
 		Application.LoadLevel(0);
-		Scene.Run(1);
+		Program.Frames(1);
 		Assert.True(GameObject.Find("Sphere").GetComponent<AudioSource>().isPlaying);
 		GUI.click = new Vector3(300, 230, 0);
-		Scene.Run(2);
+		Program.Frames(2);
 		Assert.Null(GameObject.Find("Sphere"));
 		Assert.True(GameObject.Find("Cube").GetComponent<AudioSource>().isPlaying);
 		GUI.click = new Vector3(300, 230, 0);
-		Scene.Run(2);
+		Program.Frames(2);
 		Assert.Null(GameObject.Find("Cube"));
 		Assert.True(GameObject.Find("Sphere").GetComponent<AudioSource>().isPlaying);
 	}
@@ -31,11 +31,11 @@ public class SceneTests
 		move.paths = new[] { Scene.Point(1, 0), Scene.Point(1, 2) };
 		move.speed = 2;
 		move.delayTime = 0.5f;
-		Scene.Run(3);
+		Program.Frames(3);
 		Assert.Equal(new Vector3(0, 0, 0), move.transform.position);
-		Scene.Run(4);
+		Program.Frames(4);
 		Assert.Equal(new Vector3(1, 1, 0), move.transform.position);
-		Scene.Run(5);
+		Program.Frames(5);
 		Assert.Equal(new Vector3(1, 2, 0), move.transform.position);
 	}
 
@@ -45,7 +45,7 @@ public class SceneTests
 		Scene.Fresh();
 		ControlRotation rotation = Scene.Add<ControlRotation>("Rotor");
 		rotation.speed = 30;
-		Scene.Run(6);
+		Program.Frames(6);
 		Assert.Equal(3, rotation.transform.eulerAngles.z, 4);
 	}
 
@@ -70,7 +70,7 @@ public class SceneTests
 		destroy.gos = new[] { new GameObject("A"), new GameObject("B") };
 		destroy.DelAll();
 		Assert.NotNull(GameObject.Find("A"));
-		Scene.Run(1);
+		Program.Frames(1);
 		Assert.Null(GameObject.Find("A"));
 		Assert.Null(GameObject.Find("B"));
 	}
@@ -86,11 +86,11 @@ public class SceneTests
 		viewport.topLeft = Scene.Point(-8, 3);
 		viewport.bottomRight = Scene.Point(2, -2);
 		viewport.fullSize = 4;
-		Scene.Run(1);
+		Program.Frames(1);
 		Rect rect = viewport.camera.rect;
 		Assert.Equal(new[] { 0.1f, 0.3f, 0.5f, 0.5f, 2f }, new[] { rect.x, rect.y, rect.width, rect.height, viewport.camera.orthographicSize }, (a, b) => System.Math.Abs(a - b) < 1e-5);
 		viewport.bottomRight.position = new Vector3(7, -2, 0);
-		Scene.Run(1);
+		Program.Frames(1);
 		Assert.Equal(0.75f, viewport.camera.rect.width, 5);
 	}
 }
