@@ -107,7 +107,7 @@ public class AnimationManager : MonoBehaviour
         {
             androidInterface.CallStatic("onPhotosWallFinish");
         }
-        if(album.needToRec&&controller.IsRecording()){
+        if(album.needToRec&&controller != null&&controller.IsRecording()){
             controller.StopRecording();
         }
             

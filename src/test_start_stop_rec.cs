@@ -17,7 +17,7 @@ public class test_start_stop_rec : MonoBehaviour
                 Debug.LogError("===============start rec=======================");
                 controller.StartRecording();
             }
-            if (Time.frameCount == 100)
+            if (Time.frameCount == 100 && controller != null)
             {
                  Debug.LogError("=================stop rec=======================");
                 controller.StopRecording();

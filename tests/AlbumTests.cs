@@ -64,6 +64,13 @@ public class AlbumTests
 		Assert.Equal(new[] { "onStartPlay", "onPhotosWallFinish" }, AndroidInterface.calls);
 		Assert.False(ScreenRecorder.recording);
 		Assert.Contains("play movie movie.mp4", log.ToString());
+
+		log = Scene.Fresh();
+		new GameObject("UI Root").AddComponent<AnimationManager>();
+		PlayerLoop.RunFrame();
+		UnityPlayer.UnitySendMessage("UI Root", "startAnimation", JsonMapper.ToJson(new Album { templ_type = "7", needToRec = true, photos_url = new string[0], movie_url = "movie.mp4" }));
+		GameObject.Find("Template7(Clone)").AddComponent<StopRecord>().stopRecord();
+		Assert.Contains("play movie movie.mp4", log.ToString());
 	}
 
 	[Fact]

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Reflection;
 using cn.com.zenvilia.movie;
 using UnityEngine;
 using Xunit;
@@ -14,6 +15,7 @@ static class Scene
 	public static StringWriter Fresh()
 	{
 		PlayerLoop.Reset();
+		typeof(RecordController).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		ScreenRecorder.activity = null;
 		ScreenRecorder.recording = ScreenRecorder.paused = false;
 		ScreenRecorder.frames = 0;
