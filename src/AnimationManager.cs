@@ -27,10 +27,10 @@ public class AnimationManager : MonoBehaviour
     public void loadTemple(string type)
     {
         Debug.Log("AnimationManager: load template " + type);
-        GameObject temp = Instantiate(Resources.Load("Prefabs/Template" + type, typeof(GameObject))) as GameObject;
+        GameObject template = Instantiate(Resources.Load("Prefabs/Template" + type, typeof(GameObject))) as GameObject;
         transform.localScale = new Vector3(1, 1, 1);
-        temp.transform.localScale = new Vector3(1, 1, 1);
-        temp.transform.parent = transform;
+        template.transform.localScale = new Vector3(1, 1, 1);
+        template.transform.parent = transform;
     }
 
     public void PastePhotos()
