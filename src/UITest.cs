@@ -69,34 +69,18 @@ public class UITest : MonoBehaviour {
 		if (controller.IsRecording ()) 
 		{
 			//Label
-			var labelPosX = 200f;
-			var labelPoxY = 100f;
-			var labelWidth = 200f;
-			var labelHeight = 80f;
-			GUI.Label (new Rect(labelPosX, labelPoxY, labelWidth, labelHeight), "recording ...");
+			GUI.Label (new Rect(200f, 100f, 200f, 80f), "recording ...");
 			//Button
-			var buttonPosx = 220f;
-			var buttonPosy = 120f;
-			var buttonWidth = 200f;
-			var buttonHeight = 60f;
-			if(GUI.Button(new Rect(buttonPosx, buttonPosy, buttonWidth, buttonHeight), "stop")) 
+			if(GUI.Button(new Rect(220f, 120f, 200f, 60f), "stop")) 
 			{
 				StopRecording();
 			}
 		}
 		else
 		{
-			var labelPosX = 200f;
-			var labelPoxY = 100f;
-			var labelWidth = 200f;
-			var labelHeight = 80f;
-			GUI.Label (new Rect(labelPosX, labelPoxY, labelWidth, labelHeight), "stopped ...");
+			GUI.Label (new Rect(200f, 100f, 200f, 80f), "stopped ...");
 			//Button
-			var buttonPosx = 10f;
-			var buttonPosy = 120f;
-			var buttonWidth = 200f;
-			var buttonHeight = 60f;
-			if(GUI.Button(new Rect(buttonPosx, buttonPosy, buttonWidth, buttonHeight), "start")) 
+			if(GUI.Button(new Rect(10f, 120f, 200f, 60f), "start")) 
 			{
 				controller.StartRecording();
 			}
