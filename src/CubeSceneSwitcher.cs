@@ -4,8 +4,8 @@ public class CubeSceneSwitcher : MonoBehaviour {
 
     void Start () {
         GameObject cube = GameObject.Find("Cube");
-        AudioSource audioPaunch = cube.GetComponent<AudioSource>();
-        audioPaunch.Play();
+        AudioSource audioSource = cube.GetComponent<AudioSource>();
+        audioSource.Play();
     }
     void Update () {
 	

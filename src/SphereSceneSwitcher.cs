@@ -4,8 +4,8 @@ public class SphereSceneSwitcher : MonoBehaviour {
 
     void Start () {
         GameObject sphere = GameObject.Find("Sphere");
-        AudioSource audioPaunch = sphere.GetComponent<AudioSource>();
-        audioPaunch.Play();
+        AudioSource audioSource = sphere.GetComponent<AudioSource>();
+        audioSource.Play();
     }
     void Update () {
 	
